@@ -8,6 +8,7 @@ public class GetGridCoordinate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        GetCoordinates();
     }
 
     void GetCoordinates()
