@@ -9,7 +9,7 @@ public class Button : Behaviour
     // A press runs the click action only on an active object's interactable button.
     public void Press()
     {
-        if (gameObject.activeSelf && Engine.objects.Contains(gameObject) && interactable)
+        if (gameObject.activeSelf && interactable)
         {
             onClick();
         }

@@ -25,7 +25,10 @@ public class Object
         return copy;
     }
 
-    public static void Destroy(GameObject obj) => Engine.objects.Remove(obj);
+    public static void Destroy(GameObject obj)
+    {
+        Engine.objects.Remove(obj);
+    }
 
     public static T[] FindObjectsOfType<T>(bool includeInactive = false)
     {
@@ -53,9 +56,15 @@ public class GameObject : Object
         }
     }
 
-    public void SetActive(bool value) => activeSelf = value;
+    public void SetActive(bool value)
+    {
+        activeSelf = value;
+    }
 
-    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+    public T GetComponent<T>()
+    {
+        return components.OfType<T>().FirstOrDefault();
+    }
 
     public T AddComponent<T>() where T : Component, new()
     {
@@ -71,9 +80,15 @@ public class Component : Object
     public Transform transform => gameObject.transform;
     public string tag => gameObject.tag;
 
-    public T GetComponent<T>() => gameObject.GetComponent<T>();
+    public T GetComponent<T>()
+    {
+        return gameObject.GetComponent<T>();
+    }
 
-    public T GetComponentInChildren<T>() => Engine.Tree(gameObject).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+    public T GetComponentInChildren<T>()
+    {
+        return Engine.Tree(gameObject).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+    }
 
     internal Component CopyTo(GameObject owner)
     {
@@ -109,7 +124,10 @@ public class MonoBehaviour : Behaviour
         }
     }
 
-    public static void print(object message) => Debug.Log(message);
+    public static void print(object message)
+    {
+        Debug.Log(message);
+    }
 }
 
 public class Camera : Behaviour
@@ -117,14 +135,23 @@ public class Camera : Behaviour
     public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault();
 
     // Orthographic along +z: one screen unit is one world unit, offset by the camera's position.
-    public Vector3 ScreenToWorldPoint(Vector3 position) => position + transform.position;
+    public Vector3 ScreenToWorldPoint(Vector3 position)
+    {
+        return position + transform.position;
+    }
 
-    public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = ScreenToWorldPoint(new Vector3(position.x, position.y, 0)), direction = new Vector3(0, 0, 1) };
+    public Ray ScreenPointToRay(Vector3 position)
+    {
+        return new Ray { origin = ScreenToWorldPoint(new Vector3(position.x, position.y, 0)), direction = new Vector3(0, 0, 1) };
+    }
 }
 
 public class Grid : Component
 {
-    public Vector3Int WorldToCell(Vector3 position) => new Vector3Int((int)MathF.Floor(position.x), (int)MathF.Floor(position.y), (int)MathF.Floor(position.z));
+    public Vector3Int WorldToCell(Vector3 position)
+    {
+        return new Vector3Int((int)MathF.Floor(position.x), (int)MathF.Floor(position.y), (int)MathF.Floor(position.z));
+    }
 }
 
 // A box centred on its object's position.
@@ -141,7 +168,10 @@ public struct RaycastHit2D
 public static class Physics2D
 {
     // Only the zero direction is cast: a point test.
-    public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => new RaycastHit2D { collider = Engine.CollidersAt(origin.x, origin.y).FirstOrDefault() };
+    public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
+    {
+        return new RaycastHit2D { collider = Engine.CollidersAt(origin.x, origin.y).FirstOrDefault() };
+    }
 }
 
 public struct Vector2
@@ -173,11 +203,20 @@ public struct Vector3
         this.z = z;
     }
 
-    public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+    public static Vector3 operator +(Vector3 a, Vector3 b)
+    {
+        return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+    }
 
-    public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+    public static Vector3 operator *(Vector3 a, float d)
+    {
+        return new Vector3(a.x * d, a.y * d, a.z * d);
+    }
 
-    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+    public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
+    {
+        return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+    }
 }
 
 public struct Vector3Int
@@ -191,7 +230,10 @@ public struct Vector3Int
         this.z = z;
     }
 
-    public override string ToString() => $"({x}, {y}, {z})";
+    public override string ToString()
+    {
+        return $"({x}, {y}, {z})";
+    }
 }
 
 public struct BoundsInt
@@ -207,7 +249,10 @@ public struct Ray
 {
     public Vector3 origin, direction;
 
-    public Vector3 GetPoint(float distance) => origin + direction * distance;
+    public Vector3 GetPoint(float distance)
+    {
+        return origin + direction * distance;
+    }
 }
 
 public static class Input
@@ -222,7 +267,10 @@ public static class Time
 
 public static class Debug
 {
-    public static void Log(object message) => Console.WriteLine(message);
+    public static void Log(object message)
+    {
+        Console.WriteLine(message);
+    }
 }
 
 // The engine's part of running the scripts: the scene's objects, the frame loop and the mouse.
@@ -294,11 +342,20 @@ public static class Engine
         }
     }
 
-    internal static IEnumerable<Collider2D> CollidersAt(float x, float y) => Object.FindObjectsOfType<Collider2D>().Where(c => MathF.Abs(c.transform.position.x - x) * 2 <= c.size.x && MathF.Abs(c.transform.position.y - y) * 2 <= c.size.y);
+    internal static IEnumerable<Collider2D> CollidersAt(float x, float y)
+    {
+        return Object.FindObjectsOfType<Collider2D>().Where(c => MathF.Abs(c.transform.position.x - x) * 2 <= c.size.x && MathF.Abs(c.transform.position.y - y) * 2 <= c.size.y);
+    }
 
-    internal static IEnumerable<GameObject> Tree(GameObject root) => new[] { root }.Concat(objects.Where(o => o.transform.parent == root.transform).SelectMany(Tree));
+    internal static IEnumerable<GameObject> Tree(GameObject root)
+    {
+        return new[] { root }.Concat(objects.Where(o => o.transform.parent == root.transform).SelectMany(Tree));
+    }
 
-    static bool Live(Component component) => component.gameObject.activeSelf && objects.Contains(component.gameObject);
+    static bool Live(Component component)
+    {
+        return component.gameObject.activeSelf && objects.Contains(component.gameObject);
+    }
 
     static void SendAll(GameObject target, string method, params object[] arguments)
     {
@@ -309,5 +366,8 @@ public static class Engine
     }
 
     // Calls a script's message method by name, private or not, as the engine does.
-    static void Send(MonoBehaviour behaviour, string method, params object[] arguments) => behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, arguments, null);
+    static void Send(MonoBehaviour behaviour, string method, params object[] arguments)
+    {
+        behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, arguments, null);
+    }
 }
