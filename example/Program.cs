@@ -41,7 +41,6 @@ public static class Program
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string verb = words.Length > 0 ? words[0] : "";
-        Button button = Object.FindObjectsOfType<Button>(true).FirstOrDefault(b => words.Length == 2 && b.gameObject.name == words[1]);
         if (verb == "run" && words.Length == 2 && int.TryParse(words[1], out int frames))
         {
             for (int i = 0; i < frames; i++)
@@ -53,7 +52,7 @@ public static class Program
         {
             Engine.Click(x, y);
         }
-        else if (verb == "press" && button != null)
+        else if (verb == "press" && words.Length == 2 && Object.FindObjectsOfType<Button>(true).FirstOrDefault(b => b.gameObject.name == words[1]) is Button button)
         {
             button.Press();
         }
