@@ -20,44 +20,44 @@ public class SelectIntersections : MonoBehaviour
     {
         // The control panel now steers this junction's child trigger.
         control_panel.Intersection = direction_controller;
-        // A side flagged false disables its button and also becomes the current heading, so the
-        // last false side checked (order left, down, right, up) wins.
+        // A side flagged false disables its button; an open side enables its button and becomes the
+        // current heading, so the last open side checked (order left, down, right, up) wins.
         if (!left)
         {
             // Button order is left, down, right, up, and the list must hold at least four.
             control_panel.buttons[0].interactable = false;
-            direction_controller.Direction = Vector3.left;
         }
         else
         {
             control_panel.buttons[0].interactable = true;
+            direction_controller.Direction = Vector3.left;
         }
         if (!down)
         {
             control_panel.buttons[1].interactable = false;
-            direction_controller.Direction = Vector3.down;
         }
         else
         {
             control_panel.buttons[1].interactable = true;
+            direction_controller.Direction = Vector3.down;
         }
         if (!right)
         {
             control_panel.buttons[2].interactable = false;
-            direction_controller.Direction = Vector3.right;
         }
         else
         {
             control_panel.buttons[2].interactable = true;
+            direction_controller.Direction = Vector3.right;
         }
         if (!up)
         {
             control_panel.buttons[3].interactable = false;
-            direction_controller.Direction = Vector3.up;
         }
         else
         {
             control_panel.buttons[3].interactable = true;
+            direction_controller.Direction = Vector3.up;
         }
     }
 

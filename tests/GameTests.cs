@@ -53,7 +53,7 @@ public class GameTests
         Play("click 3 0");
         Assert.Same(One<ChangeItemDirection>(), panel.Intersection);
         Assert.Equal(new[] { false, false, true, true }, panel.buttons.Select(b => b.interactable));
-        Assert.Equal(Vector3.down, panel.Intersection.Direction);
+        Assert.Equal(Vector3.up, panel.Intersection.Direction);
     }
 
     [Fact]
