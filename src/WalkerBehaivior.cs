@@ -28,17 +28,17 @@ public class WalkerBehaivior : MonoBehaviour
     {
         is_moving = true;
 
-        float elasped_time = 0;
+        float elapsed_time = 0;
         position_origin = this.transform.position;
 
         position_target = position_origin + direction;
 
         // The loop ends early when a turn trigger sets direction_changed; the trigger has already
         // reset origin and target.
-        while (elasped_time < time_to_move && direction_changed == false)
+        while (elapsed_time < time_to_move && direction_changed == false)
         {
-            this.transform.position = Vector3.Lerp(position_origin, position_target, (elasped_time / time_to_move));
-            elasped_time = elasped_time + Time.deltaTime;
+            this.transform.position = Vector3.Lerp(position_origin, position_target, (elapsed_time / time_to_move));
+            elapsed_time = elapsed_time + Time.deltaTime;
            
             yield return null;
         }
