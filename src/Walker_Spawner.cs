@@ -18,12 +18,12 @@ public class Walker_Spawner : MonoBehaviour
     public void spawnWalker()
     {
         Debug.Log("spawnwalker called");
-        GameObject temp = Instantiate(walker, spawn_transform.position, spawn_transform.rotation);
+        GameObject spawned_walker = Instantiate(walker, spawn_transform.position, spawn_transform.rotation);
         Debug.Log("spawnwalker instantiated");
-        Debug.Log("spawnwalker positon: x-" + temp.transform.position.x + " y-" + temp.transform.position.y + " z-" + temp.transform.position.z);
+        Debug.Log("spawnwalker positon: x-" + spawned_walker.transform.position.x + " y-" + spawned_walker.transform.position.y + " z-" + spawned_walker.transform.position.z);
         // Direction must be set on the new copy, otherwise it keeps the prefab's direction and may
         // stand still on zero.
-        temp.GetComponent<WalkerBehaivior>().direction = spawn_direction;
+        spawned_walker.GetComponent<WalkerBehaivior>().direction = spawn_direction;
     }
 
     // Update is called once per frame
